@@ -89,7 +89,7 @@ namespace ZwAppAuthManagedWnd
             }
             
             Title = string.Format(ZwAppAuthManagedWnd.Properties.ZwAppAuthResources.ID_Trial_Title);
-            tb_Title.Text = string.Format(ZwAppAuthManagedWnd.Properties.ZwAppAuthResources.ID_Trial_tb_title, ZwAppAuthResources.ProgramVersionSring);
+            tb_Title.Text = string.Format(ZwAppAuthManagedWnd.Properties.ZwAppAuthResources.ID_Trial_tb_title, CyvovelAppAuthInfo.AppProgramVersionString);
 
             String outOfDataStr = ZwAppAuthManagedWnd.Properties.ZwAppAuthResources.ID_Trial_ended;
             
@@ -121,7 +121,7 @@ namespace ZwAppAuthManagedWnd
                 tb_outofdata_part3.Visibility = Visibility.Collapsed;
             }
 
-            m_sInqueryUrl = CreateInqueryUrl(ZwAppAuthResources.ProgramVersionSring);
+            m_sInqueryUrl = CreateInqueryUrl(CyvovelAppAuthInfo.AppProgramVersionString);
 
             try
             {

@@ -83,7 +83,7 @@ namespace ZwAppAuthManagedWnd
                 return;
             }
 
-            string verProgramVersion = ZwAppAuthResources.ProgramVersionSring;
+            string verProgramVersion = CyvovelAppAuthInfo.AppProgramVersionString;
 
             if (strProductVersion != verProgramVersion)
             {
