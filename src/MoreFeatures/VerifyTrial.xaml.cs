@@ -102,6 +102,7 @@ namespace ZwAppAuthManagedWnd
                 bool bIfActivated = false;
                 try
                 {
+                    bIfActivated = ZwLicenseService.ActivateTrialLicense(verProgramVersion, strTrialLic);
                 }
                 catch { }
 
