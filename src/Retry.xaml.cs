@@ -6,7 +6,7 @@ using System.Windows.Media;
 namespace ZwAppAuthManagedWnd
 {
     /// <summary>
-    /// Interaction logic for the retry.xaml
+    /// Interaction logic for the Retry.xaml
     /// </summary>
     public partial class Retry : Window
     {
