@@ -64,10 +64,7 @@ namespace ZwAppAuthManagedWnd
             }
             catch (Exception ex) 
             {
-                if (ex != null) 
-                {
-                    m_sTrialException = "TrialConstruct_" + ex.ToString(); 
-                }
+                m_sTrialException = "TrialConstruct_" + ex.ToString(); 
             }
 
             if (day <= 0)
@@ -156,10 +153,7 @@ namespace ZwAppAuthManagedWnd
             }
             catch (Exception ex) 
             {
-                if (ex != null) 
-                {
-                    m_sTrialException = "TrialConstruct_" + ex.ToString(); 
-                }
+                m_sTrialException = "TrialConstruct_" + ex.ToString(); 
             }
 
         }
@@ -216,7 +210,7 @@ namespace ZwAppAuthManagedWnd
                 catch (Exception ex) 
                 { 
                     g_nTrialExitCode = 1;
-                    if (ex != null) { m_sTrialException = "Activate Start ZwLicenseManager" + ex.ToString(); }
+                    m_sTrialException = "Activate Start ZwLicenseManager" + ex.ToString();
                 }
             }
             else
@@ -264,7 +258,7 @@ namespace ZwAppAuthManagedWnd
             catch (Exception ex) 
             { 
                 g_nTrialExitCode = 1; 
-                if (ex != null) { m_sTrialException = "ShowTrialDialog_" + ex.ToString(); }
+                m_sTrialException = "ShowTrialDialog_" + ex.ToString();
             }
 
         }
