@@ -62,7 +62,7 @@ namespace ZwAppAuthManagedWnd
             catch { }
         }
 
-        private void Button_Click(object sender, RoutedEventArgs e)
+        private void ButtonClose_Click(object sender, RoutedEventArgs e)
         {
             m_ActOpt = (int)ActOpt.Close;
             this.Close();
