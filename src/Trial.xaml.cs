@@ -88,34 +88,34 @@ namespace ZwAppAuthManagedWnd
             Title = string.Format(ZwAppAuthManagedWnd.Properties.ZwAppAuthResources.ID_Trial_Title);
             tb_Title.Text = string.Format(ZwAppAuthManagedWnd.Properties.ZwAppAuthResources.ID_Trial_tb_title, CyvovelAppAuthInfo.AppProgramVersionString);
 
-            String outOfDataStr = ZwAppAuthManagedWnd.Properties.ZwAppAuthResources.ID_Trial_ended;
+            String outOfDateStr = ZwAppAuthManagedWnd.Properties.ZwAppAuthResources.ID_Trial_ended;
             
-            int nPoint = outOfDataStr.IndexOf('{');
+            int nPoint = outOfDateStr.IndexOf('{');
             string outOfdatePart1 = "";
             string outOfdatePart3 = "";
 
             if (nPoint > 0)
             {
-                outOfdatePart1 = outOfDataStr.Substring(0, nPoint);
-                tb_outofdata_part1.Text = outOfdatePart1;
+                outOfdatePart1 = outOfDateStr.Substring(0, nPoint);
+                tb_outofdate_part1.Text = outOfdatePart1;
             }
 
-            if (nPoint < outOfDataStr.Length - 2)
+            if (nPoint < outOfDateStr.Length - 2)
             {
-                outOfdatePart3 = outOfDataStr.Substring(nPoint + 2);
-                tb_outofdata_part3.Text = outOfdatePart3;
+                outOfdatePart3 = outOfDateStr.Substring(nPoint + 2);
+                tb_outofdate_part3.Text = outOfdatePart3;
             }
 
-            tb_outofdata_part2.Text = Properties.ZwAppAuthResources.ID_Trial_30day;
+            tb_outofdate_part2.Text = Properties.ZwAppAuthResources.ID_Trial_30day;
 
             if( outOfdatePart1.Length <= 0 )
             {
-                tb_outofdata_part1.Visibility = Visibility.Collapsed;
+                tb_outofdate_part1.Visibility = Visibility.Collapsed;
             }
 
             if( outOfdatePart3.Length <= 0 )
             {
-                tb_outofdata_part3.Visibility = Visibility.Collapsed;
+                tb_outofdate_part3.Visibility = Visibility.Collapsed;
             }
 
             m_sInqueryUrl = CreateInqueryUrl(CyvovelAppAuthInfo.AppProgramVersionString);
