@@ -43,7 +43,7 @@ namespace ZwAppAuthManagedWnd
             this.Cursor = System.Windows.Input.Cursors.Arrow;
         }
 
-        private int g_nTrialExitCode = 0;
+        private int m_nTrialExitCode = 0;
 
         string m_sTrialException = string.Empty;
 
@@ -209,7 +209,7 @@ namespace ZwAppAuthManagedWnd
                 }
                 catch (Exception ex) 
                 { 
-                    g_nTrialExitCode = 1;
+                    m_nTrialExitCode = 1;
                     m_sTrialException = "Activate Start ZwLicenseManager" + ex.ToString();
                 }
             }
@@ -228,7 +228,7 @@ namespace ZwAppAuthManagedWnd
         private void ButtonTrial_Click(object sender, RoutedEventArgs e)
         {
             this.DialogResult = true;
-            this.g_nTrialExitCode = 1;
+            this.m_nTrialExitCode = 1;
         }
 
         private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
@@ -237,12 +237,12 @@ namespace ZwAppAuthManagedWnd
             {
                 this.DialogResult = false;
             }
-            this.g_nTrialExitCode = 0;  
+            this.m_nTrialExitCode = 0;  
         }
 
         public int GetAppExitCode()
         {
-            return this.g_nTrialExitCode;
+            return this.m_nTrialExitCode;
         }
 
 
@@ -257,7 +257,7 @@ namespace ZwAppAuthManagedWnd
             }
             catch (Exception ex) 
             { 
-                g_nTrialExitCode = 1; 
+                m_nTrialExitCode = 1; 
                 m_sTrialException = "ShowTrialDialog_" + ex.ToString();
             }
 
